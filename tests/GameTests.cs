@@ -65,7 +65,8 @@ public class GameTests
     public void TheGoalWaitsForBothLampsAndTheLastLevelReloads()
     {
         Game.Play(Game.ToGame);
-        var screen = Game.Then("click Fire\nhit Shot(Clone) Goal\nwait 4");
+        Game.Get<gateLambScript>("Lamp2").maxBox = 2;
+        var screen = Game.Then(Complete);
         Assert.DoesNotContain("Goal: trigger", screen);
 
         Game.Play(Game.ToLevelMenu + "click 18\nwait 2.1", ("lockCounter", 17));

@@ -21,7 +21,7 @@ public class PieceTests
         Assert.Equal(line[0], line[1]);
 
         angle = gun.eulerAngles.z;
-        Game.Then("release\nwait 0.1");
+        Game.Then("release\nclick Pause\ntouch 1500 216\nclick Pause\nwait 0.1");
         Assert.Equal(angle, gun.eulerAngles.z);
     }
 
@@ -63,13 +63,18 @@ public class PieceTests
     public void TheLampBoxLightsAndUnlightsTheGateLamps()
     {
         Game.Play(Game.ToGame);
+        var lamp2 = Game.Get<gateLambScript>("Lamp2");
+        lamp2.maxBox = 2;
         var screen = Shot("hit Shot(Clone) Box1");
         Assert.Contains("Box1: trigger isOpen\nLevel(Clone)/Lamp1: plays lamp\nLevel(Clone)/Lamp1: trigger isWork", screen);
-        Assert.True(Game.Get<gateLambScript>("Lamp2").isOn);
+        Assert.False(lamp2.isOn);
+        Game.Get<electricBox>("Box2").switcher = 1;
+        Game.Then("hit Shot(Clone) Box2");
+        Assert.True(lamp2.isOn);
 
         screen = Game.Then("hit Shot(Clone) Box1");
         Assert.Contains("Box1: trigger isClose\nLevel(Clone)/Lamp1: trigger isWork\nLevel(Clone)/Lamp1: sprite lambOff", screen);
-        Assert.False(Game.Get<gateLambScript>("Lamp2").isOn);
+        Assert.False(lamp2.isOn);
     }
 
     [Fact]
@@ -108,7 +113,9 @@ public class PieceTests
         Assert.Contains("DoorTop: trigger isOpen", screen);
 
         Game.Get<switcherParent>("Lever").counter = 2;
-        Assert.Contains("Stopper: trigger isOpen", Shot("hit Shot(Clone) RightSW"));
+        screen = Shot("hit Shot(Clone) LeftSW\nhit Shot(Clone) RightSW");
+        Assert.Single(Regex.Matches(screen, "Handle: trigger"));
+        Assert.Contains("Stopper: trigger isOpen", screen);
     }
 
     [Fact]
@@ -196,6 +203,8 @@ public class PieceTests
         Game.Play(Game.ToGame);
         var power = Game.Get<powerCenter>("PowerCenter");
         (power.objSwitcher, power.workingObject) = (1, GameObject.Find("Door"));
-        Assert.Contains("PowerCenter: sprite brokenPower\nLevel(Clone)/Door: plays door", Shot("hit Shot(Clone) Barrel\nenter Explosion(Clone) PowerCenter"));
+        screen = Shot("hit Shot(Clone) Barrel\nenter Explosion(Clone) PowerCenter\nenter Explosion(Clone) PowerCenter");
+        Assert.Contains("PowerCenter: sprite brokenPower\nLevel(Clone)/Door: plays door", screen);
+        Assert.Single(Regex.Matches(screen, "brokenPower"));
     }
 }
