@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,6 +23,7 @@ public static class Program
         bool quit = false;
         Action stop = () => quit = true;
         Application.quitting += stop;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         try
         {
             Scenes.Register();

@@ -15,10 +15,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
         static readonly List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double due, int frame)> routines = new List<(MonoBehaviour, IEnumerator, double, int)>();
+        static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
         static readonly List<(GameObject target, double due)> destroys = new List<(GameObject, double)>();
         static double now;
-        static int frame;
         static bool building;
         const double Early = 1e-4;
 
@@ -64,7 +63,6 @@ namespace UnityEngine
         public static void Frame()
         {
             now += Time.deltaTime;
-            frame++;
             var behaviours = scene.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours.Where(b => !b.started))
             {
@@ -88,7 +86,7 @@ namespace UnityEngine
                     Call(owner, method, null, true);
                 }
             }
-            foreach (var (owner, routine, _, _) in Due(routines, r => r.routine.Current is WaitForSeconds ? r.due : r.frame < frame ? 0 : double.MaxValue))
+            foreach (var (owner, routine, _) in Due(routines, r => r.due))
             {
                 if (!owner.gameObject.destroyed)
                 {
@@ -141,8 +139,9 @@ namespace UnityEngine
         {
             if (Guard(routine.MoveNext))
             {
+                // null waits for the next frame.
                 var wait = routine.Current as WaitForSeconds;
-                routines.Add((owner, routine, now + (wait?.seconds ?? 0), frame));
+                routines.Add((owner, routine, now + (wait?.seconds ?? Time.deltaTime)));
             }
         }
 

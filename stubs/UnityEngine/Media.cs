@@ -27,17 +27,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             EngineHost.Say(this, "plays " + clip?.name);
         }
 
         public void Pause()
         {
-            isPlaying = false;
             EngineHost.Say(this, "pauses " + clip?.name);
         }
     }

@@ -211,8 +211,6 @@ namespace UnityEngine
 
         public Transform parent => parentTransform;
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Moves under a new parent, keeping the world position and rotation or the local ones.</summary>
