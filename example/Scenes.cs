@@ -42,7 +42,7 @@ public static class Scenes
         script.helpPanel.SetActive(false);
         script.myCanvas = canvas;
         script.changeObj = Transition();
-        (script.musicOn, script.musicOff, script.soundOn, script.soundOff) = (Art("musicOn"), Art("musicOff"), Art("soundOn"), Art("soundOff"));
+        (script.musicOn, script.musicOff, script.soundOn, script.soundOff) = Icons();
     }
 
     static void LevelMenu()
@@ -98,7 +98,7 @@ public static class Scenes
         levelPrefab = levelPrefab ?? EngineHost.Prefab(Level());
         manager.levelList = Enumerable.Repeat(levelPrefab, 18).ToList();
         manager.backGroundList = Enumerable.Range(1, 18).Select(i => Art("background" + i)).ToList();
-        (manager.musicOn, manager.musicOff, manager.soundOn, manager.soundOff) = (Art("musicOn"), Art("musicOff"), Art("soundOn"), Art("soundOff"));
+        (manager.musicOn, manager.musicOff, manager.soundOn, manager.soundOff) = Icons();
     }
 
     /// <summary>One of each piece, wired as its script reads it.</summary>
@@ -180,9 +180,9 @@ public static class Scenes
         lever.AddComponent<Animator>();
         var handle = Obj("Handle", lever);
         handle.AddComponent<Animator>();
-        foreach (var side in new[] { "leftSW", "rightSW" })
+        foreach (var (name, tag) in new[] { ("LeftSW", "leftSW"), ("RightSW", "rightSW") })
         {
-            Piece(side == "leftSW" ? "LeftSW" : "RightSW", handle, side).AddComponent<switcherScript>().rightWay = true;
+            Piece(name, handle, tag).AddComponent<switcherScript>().rightWay = true;
         }
 
         var bomb = Piece("Bomb", level, "bomb");
@@ -305,6 +305,8 @@ public static class Scenes
     }
 
     static Sprite Art(string name) => new Sprite { name = name };
+
+    static (Sprite, Sprite, Sprite, Sprite) Icons() => (Art("musicOn"), Art("musicOff"), Art("soundOn"), Art("soundOff"));
 
     static AudioClip Clip(string name) => new AudioClip { name = name };
 }

@@ -146,27 +146,19 @@ namespace UnityEngine
         }
 
         /// <summary>Objects a and b collide: each is told of the other. Both need an enabled collider.</summary>
-        public static bool Collide(GameObject a, GameObject b)
-        {
-            if (!Touching(a, b))
-            {
-                return false;
-            }
-            Tell(a, "OnCollisionEnter2D", new Collision2D(b));
-            Tell(b, "OnCollisionEnter2D", new Collision2D(a));
-            return true;
-        }
+        public static bool Collide(GameObject a, GameObject b) => Meet(a, b, "OnCollisionEnter2D", other => new Collision2D(other));
 
         /// <summary>Objects a and b meet as triggers: each is given the other's collider.</summary>
-        public static bool TriggerEnter(GameObject a, GameObject b)
+        public static bool TriggerEnter(GameObject a, GameObject b) => Meet(a, b, "OnTriggerEnter2D", other => other.GetComponent<Collider2D>());
+
+        static bool Meet(GameObject a, GameObject b, string message, Func<GameObject, object> about)
         {
             if (!Touching(a, b))
             {
                 return false;
             }
-            var (colliderA, colliderB) = (a.GetComponent<Collider2D>(), b.GetComponent<Collider2D>());
-            Tell(a, "OnTriggerEnter2D", colliderB);
-            Tell(b, "OnTriggerEnter2D", colliderA);
+            Tell(a, message, about(b));
+            Tell(b, message, about(a));
             return true;
         }
 
