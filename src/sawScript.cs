@@ -51,9 +51,9 @@ public class sawScript : MonoBehaviour
     {
         GetComponent<Rigidbody2D>().isKinematic = false;
         transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = openMotor;
-        // way sets the direction, so 1 or -1 moves right or left. The force is scaled by the frame
-        // delta time, so its size depends on frame rate: at 60 fps it is about 450 units.
-        GetComponent<Rigidbody2D>().AddForce(Vector3.right * way * Time.deltaTime * 27000);
+        // way sets the direction, so 1 or -1 moves right or left, with a push of 450 units at any
+        // frame rate.
+        GetComponent<Rigidbody2D>().AddForce(Vector3.right * way * 450);
         // A running saw breaks itself after 4 seconds.
         Invoke("brokeSaw", 4);
     }

@@ -13,7 +13,7 @@ public class springScript : MonoBehaviour {
             }
             // Zeroing velocity first makes the push independent of the falling speed.
             col.gameObject.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
-            col.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector3.up * Time.deltaTime * 20000);
+            col.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector3.up * (20000f / 60));
             this.GetComponent<Animator>().SetTrigger("isWork");
         }
     }

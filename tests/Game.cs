@@ -16,6 +16,7 @@ static class Game
     public static string Play(string commands, params (string key, int value)[] saved)
     {
         PlayerPrefs.DeleteAll();
+        Application.targetFrameRate = 60;
         foreach (var (key, value) in saved)
         {
             PlayerPrefs.SetInt(key, value);

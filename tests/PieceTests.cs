@@ -145,6 +145,9 @@ public class PieceTests
         Assert.True(bomb.velocity.y > 0);
 
         var thrown = bomb.velocity;
+        Application.targetFrameRate = 30;
+        Game.Then("hit Bomb Spring");
+        Assert.Equal(thrown, bomb.velocity);
         var screen = Shot("hit Shot(Clone) Barrel\nenter Explosion(Clone) Bomb");
         Vector2 away = bomb.transform.position - GameObject.Find("Explosion(Clone)").transform.position;
         var push = bomb.velocity - thrown;
@@ -183,6 +186,11 @@ public class PieceTests
         Assert.DoesNotContain("isLast", Game.Then("wait 3.9"));
         Assert.Contains("Saw: trigger isLast\nLevel(Clone)/Saw/Motor: sprite brokenMotor", Game.Then("wait 0.2"));
         Assert.Contains("destroyed Level(Clone)/Saw", Game.Then("wait 3"));
+
+        Game.Play(Game.ToGame);
+        Application.targetFrameRate = 30;
+        Shot("hit Shot(Clone) Saw\nwait 1");
+        Assert.Equal(new Vector2(9, 0), Game.Get<Rigidbody2D>("Saw").velocity);
 
         Game.Play(Game.ToGame);
         screen = Shot("hit Shot(Clone) Saw") + Shot("hit Shot(Clone) Barrel\nenter Explosion(Clone) Saw\nwait 1");

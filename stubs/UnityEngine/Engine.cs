@@ -237,6 +237,9 @@ namespace UnityEngine
 
     public static class Application
     {
+        /// <summary>The frames a second that the host runs.</summary>
+        public static int targetFrameRate = 60;
+
         /// <summary>Raised by Quit.</summary>
         public static event Action quitting;
 
@@ -260,7 +263,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 1f / 60;
+        public static float deltaTime => 1f / Application.targetFrameRate;
     }
 
     /// <summary>Saved settings, kept in memory for the run.</summary>
