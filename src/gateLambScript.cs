@@ -25,14 +25,17 @@ public class gateLambScript : MonoBehaviour
 
     }
     /// <summary>
-    /// Always turns the lamp off and fires the trigger, even if it was never lit. The count can go
-    /// below zero.
+    /// Turns the lamp off and fires the trigger once the count falls below maxBox, even if it was
+    /// never lit. The count can go below zero.
     /// </summary>
     public void boxLower()
     {
         _boxCounter--;
-        GetComponent<Animator>().SetTrigger("isWork");
-        GetComponent<SpriteRenderer>().sprite = lambOff;
-        isOn = false;
+        if (_boxCounter < maxBox)
+        {
+            GetComponent<Animator>().SetTrigger("isWork");
+            GetComponent<SpriteRenderer>().sprite = lambOff;
+            isOn = false;
+        }
     }
 }

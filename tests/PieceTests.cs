@@ -73,7 +73,8 @@ public class PieceTests
         Assert.True(lamp2.isOn);
 
         screen = Game.Then("hit Shot(Clone) Box1");
-        Assert.Contains("Box1: trigger isClose\nLevel(Clone)/Lamp1: trigger isWork\nLevel(Clone)/Lamp1: sprite lambOff", screen);
+        Assert.Contains("Box1: trigger isClose\nLevel(Clone)/Lamp2: trigger isWork\nLevel(Clone)/Lamp2: sprite lambOff", screen);
+        Assert.True(Game.Get<gateLambScript>("Lamp1").isOn);
         Assert.False(lamp2.isOn);
     }
 
