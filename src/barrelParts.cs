@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Scatters the parts outward from centerPos. The impulse scales with each part's distance and the
-/// frame time, and it is applied at the barrel's position.
+/// Scatters the parts outward from centerPos. The impulse scales with each part's distance, whatever
+/// the frame rate, and it is applied at the barrel's position.
 /// </summary>
 public class barrelParts : MonoBehaviour {
 
@@ -14,7 +14,7 @@ public class barrelParts : MonoBehaviour {
 		foreach (GameObject item in partList)
         {
             Vector2 distance = item.transform.position - centerPos.position;
-             item.GetComponent<Rigidbody2D>().AddForceAtPosition((distance) * 400 * Time.deltaTime, transform.position, ForceMode2D.Impulse);
+             item.GetComponent<Rigidbody2D>().AddForceAtPosition((distance) * (400f / 60), transform.position, ForceMode2D.Impulse);
         }
 	}
 	

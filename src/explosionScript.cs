@@ -27,7 +27,7 @@ public class explosionScript : MonoBehaviour {
             // their offset. Barrels explode, and their own guards stop repeats.
             col.gameObject.GetComponent<bombScript>().setBomb();
             col.gameObject.GetComponent<Rigidbody2D>().AddForceAtPosition(
-               (col.gameObject.transform.position-transform.position)* Time.deltaTime *230 , col.transform.position, ForceMode2D.Impulse);
+               (col.gameObject.transform.position-transform.position)* (230f / 60) , col.transform.position, ForceMode2D.Impulse);
         }
         else if(col.gameObject.tag == "barrel")
         {

@@ -24,7 +24,9 @@ public class stopperScript : MonoBehaviour
         else
         {
             GetComponent<Animator>().SetTrigger("isClose");
-            // When closing, the collider is enabled at once, with no delay.
+            // When closing, the collider is enabled at once, with no delay, and a pending open no
+            // longer turns it off.
+            CancelInvoke("setCollider");
             GetComponent<BoxCollider2D>().enabled = true;
         }
     }

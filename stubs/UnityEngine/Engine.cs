@@ -122,9 +122,9 @@ namespace UnityEngine
             invokes.Add((owner, method, now + seconds));
         }
 
-        internal static void CancelInvokes(MonoBehaviour owner)
+        internal static void CancelInvokes(MonoBehaviour owner, string method = null)
         {
-            invokes.RemoveAll(i => i.owner == owner);
+            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
 
         internal static void DestroyLater(GameObject target, float seconds)

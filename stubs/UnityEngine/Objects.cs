@@ -184,6 +184,11 @@ namespace UnityEngine
             EngineHost.CancelInvokes(this);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            EngineHost.CancelInvokes(this, methodName);
+        }
+
         /// <summary>Runs the routine to its first yield now; null then waits a frame.</summary>
         public void StartCoroutine(IEnumerator routine)
         {
