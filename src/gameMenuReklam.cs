@@ -11,6 +11,12 @@ public class gameMenuReklam : MonoBehaviour {
         reklamObjesi.AdClosed += YeniReklamAl;
         YeniReklamAl(null, null);
     }
+
+    void OnDestroy()
+    {
+        reklamObjesi.AdClosed -= YeniReklamAl;
+        reklamObjesi.Destroy();
+    }
 	
     public void reklamiAc()
     {

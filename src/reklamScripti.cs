@@ -12,6 +12,12 @@ public class reklamScripti : MonoBehaviour {
         YeniReklamAl(null, null);
         StartCoroutine(ReklamiGoster());
     }
+
+    void OnDestroy()
+    {
+        reklamObjesi.AdClosed -= YeniReklamAl;
+        reklamObjesi.Destroy();
+    }
     IEnumerator ReklamiGoster()
     {
         // Waits one frame at a time until loaded; a load that never succeeds leaves this loop

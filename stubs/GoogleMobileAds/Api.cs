@@ -44,5 +44,11 @@ namespace GoogleMobileAds.Api
                 AdClosed?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        /// <summary>Releases the ad: it no longer shows.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 }

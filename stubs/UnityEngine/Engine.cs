@@ -29,9 +29,9 @@ namespace UnityEngine
 
         internal static void Load(int index)
         {
-            foreach (var go in scene)
+            foreach (var go in scene.ToList())
             {
-                go.destroyed = true;
+                Destroyed(go);
             }
             scene.Clear();
             invokes.Clear();
@@ -125,6 +125,16 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string method = null)
         {
             invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+        }
+
+        /// <summary>Marks the object destroyed and tells its scripts.</summary>
+        internal static void Destroyed(GameObject go)
+        {
+            go.destroyed = true;
+            foreach (var b in go.components.OfType<MonoBehaviour>())
+            {
+                Call(b, "OnDestroy");
+            }
         }
 
         internal static void DestroyLater(GameObject target, float seconds)

@@ -89,7 +89,7 @@ namespace UnityEngine
                 EngineHost.Say(null, "destroyed " + EngineHost.Path(go));
                 foreach (var t in go.transform.Hierarchy())
                 {
-                    t.gameObject.destroyed = true;
+                    EngineHost.Destroyed(t.gameObject);
                     EngineHost.scene.Remove(t.gameObject);
                 }
                 go.transform.parentTransform?.children.Remove(go.transform);
