@@ -76,7 +76,7 @@ public class gunScript : MonoBehaviour
             }
             gameObject.transform.GetChild(0).GetComponent<Animator>().SetTrigger("isFire");
 
-            GameObject laser = (GameObject)Instantiate(laserBomb, laserBombPos.transform.position, Quaternion.identity);
+            GameObject laser = Instantiate(laserBomb, laserBombPos.transform.position, Quaternion.identity);
             // A fixed impulse of 750 along the muzzle direction; the shot then moves by physics
             // alone.
             laser.GetComponent<Rigidbody2D>().AddForce(laserBombPos.transform.right * 750);
